@@ -1,0 +1,52 @@
+using SwipeControls;
+using UnityEngine;
+
+public class BossAbility : PassiveAbility
+{
+	public override void AbilityStart()
+	{
+		base.AbilityStart();
+		// A separate marker object keeps the home point fixed while the boss moves.
+		this.startPos = new GameObject("BossStartPos").transform;
+		this.startPos.position = this.animal.animalTransform.position;
+		this.startPos.SetParent(GameManager.Instance.mapMarksContainer);
+		this.agressiveAbility = base.GetAbility<AgressiveAbility>();
+		this.pathFindAbility = base.GetAbility<PathFindAbility>();
+	}
+
+	public override void Act()
+	{
+		base.Act();
+		// Only an idle boss is sent home, so while aggressive it can chase past letGoRadius.
+		if (!this.agressiveAbility.activated)
+		{
+			float num = Vector3.Distance(this.animal.animalTransform.position, this.startPos.position);
+			if (num > this.letGoRadius)
+			{
+				this.pathFindAbility.SetTarget(this.agressiveAbility, this.startPos);
+				this.agressiveAbility.activated = false;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Ties the ability's activation to the component's enabled state.
+	/// </summary>
+	private void OnEnable()
+	{
+		base.OnActivate();
+	}
+
+	private void OnDisable()
+	{
+		base.OnDeactivate();
+	}
+
+	private Transform startPos;
+
+	private AgressiveAbility agressiveAbility;
+
+	private PathFindAbility pathFindAbility;
+
+	public float letGoRadius = 20f;
+}
