@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class ArrayExtensions
@@ -80,5 +81,29 @@ public static class ArrayExtensions
             result[i] = transform.GetChild(i);
         }
         return result;
+    }
+    public static T LastItem<T>(this List<T> list)
+    {
+        return list[list.Count - 1];
+    }
+    /// <summary>
+    /// Takes the target's position and rotation, local or world, and its scale when asked.
+    /// </summary>
+    public static void Set(this Transform transform, Transform target, bool local, bool scale)
+    {
+        if (local)
+        {
+            transform.localPosition = target.localPosition;
+            transform.localRotation = target.localRotation;
+        }
+        else
+        {
+            transform.position = target.position;
+            transform.rotation = target.rotation;
+        }
+        if (scale)
+        {
+            transform.localScale = target.localScale;
+        }
     }
 }

@@ -27,6 +27,7 @@ public class BookLoader : MonoBehaviour
 	private void Start()
 	{
 		charText.text = "Загрузка данных..\n";
+		SheetReader.Load(bookId);
 	}
 
 	private void OnEnable()
@@ -34,10 +35,12 @@ public class BookLoader : MonoBehaviour
 		loadingPanel.SetActive(true);
 		// Subscribed on enable and removed on disable, so a disabled loader gets no callbacks.
 		AdsLoader.AddOnLoadListener(OnAdsLoad);
+		SheetReader.AddOnLoadListener(OnLoad);
 	}
 	private void OnDisable()
 	{
 		AdsLoader.RemoveOnLoadListener(OnAdsLoad);
+		SheetReader.RemoveOnLoadListener(OnLoad);
 	}
 	private void OnAdsLoad(bool ok)
 	{

@@ -11,7 +11,6 @@ public class SplashBloodAbility : Ability
         if (GamePrefabs.Instance.useBlood)
         {
             health = GetAbility<Health>();
-            health.Damaged += OnDamage;
         }
         else
         {

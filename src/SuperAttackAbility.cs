@@ -83,7 +83,7 @@ public class SuperAttackAbility : ActiveAbility
 
                     // Damage is 100 plus the per-level bonus; Kill fires only when ApplyDamage
                     // reports a true result.
-                    if (health.ApplyDamage(this, "super attack from " + this.animal.name, damage + perLevelDamageBonus * level))
+                    if (health.ApplyDamage(this, "super attack from " + this.animal.name, damage + perLevelDamageBonus * level, true))
                     {
                         if (Kill != null)
                         {

@@ -1,0 +1,5 @@
+public enum Age
+{
+    Child,
+    Adult
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The animal's normal attack.
+/// </summary>
+public class AttackAbility : ActiveAbility
+{
+}

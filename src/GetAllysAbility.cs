@@ -1,0 +1,6 @@
+/// <summary>
+/// Lets the animal gather allies.
+/// </summary>
+public class GetAllysAbility : Ability
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The place a child runs around.
+/// </summary>
+public class Home : MonoBehaviour
+{
+}

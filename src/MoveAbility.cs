@@ -1,0 +1,6 @@
+/// <summary>
+/// Walking on the ground.
+/// </summary>
+public class MoveAbility : BaseMoveAbility
+{
+}

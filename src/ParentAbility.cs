@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks the parent of a child.
+/// </summary>
+public class ParentAbility : Ability
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Keeps the animal from attacking while it is active.
+/// </summary>
+public class PeacefulAbility : PassiveAbility
+{
+}

@@ -1,0 +1,6 @@
+namespace PlatformSdk {
+    public interface IPlatformSdk {
+        SdkInfo Info { get; }
+        void Init(string name);
+    }
+}

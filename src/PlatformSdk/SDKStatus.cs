@@ -1,0 +1,7 @@
+namespace PlatformSdk {
+    public enum SDKStatus {
+        NONE,
+        WAITING,
+        FAILED
+    }
+}

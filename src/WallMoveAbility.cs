@@ -1,0 +1,6 @@
+/// <summary>
+/// Climbing along walls.
+/// </summary>
+public class WallMoveAbility : BaseMoveAbility
+{
+}
