@@ -49,9 +49,9 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        Component AddComponent(Type type)
+        public Component AddComponent(Type componentType)
         {
-            var component = Attach((Component)Activator.CreateInstance(type, true));
+            var component = Attach((Component)Activator.CreateInstance(componentType, true));
             EngineLoop.FillDefaults(component, 0);
             if (activeInHierarchy)
                 EngineLoop.Wake(component);
