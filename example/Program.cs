@@ -81,7 +81,8 @@ static class Program
         {
             EngineLoop.Step(0.1f);
             if (food)
-                Console.WriteLine("frame {0}: progress {1:0.00} shown with {2}", frame, ui.progressBar.fillAmount, ui.progressIcon.sprite.name);
+                Console.WriteLine("frame {0}: progress {1:0.00} shown with {2}",
+                    frame, ui.progressBar.fillAmount, ui.progressIcon.sprite.name);
         }
         EngineLoop.Step(0.1f);
         Console.WriteLine("food eaten up: {0}; eat button shown {1}", !food, eat.button.gameObject.activeSelf);

@@ -177,9 +177,9 @@ public class CreatureTests
 	public void SleepinessPutsWalkerToSleepAndSlowsFlierOnce()
 	{
 		World.New();
-		var walker = World.Add("Walker", typeof(Bot), typeof(PathFindAbility), typeof(MoveAbility), typeof(Sleepinness), typeof(SleepAbility));
+		var walker = World.Add("Walker", typeof(Bot), typeof(CharacterController), typeof(PathFindAbility), typeof(MoveAbility), typeof(Sleepinness), typeof(SleepAbility));
 		var animator = World.AddTo<Animator>(walker, "Model");
-		var flier = World.Add("Flier", typeof(Bot), typeof(PathFindAbility), typeof(FlyAbility), typeof(Sleepinness));
+		var flier = World.Add("Flier", typeof(Bot), typeof(CharacterController), typeof(PathFindAbility), typeof(FlyAbility), typeof(Sleepinness));
 		var fly = flier.GetComponent<FlyAbility>();
 		fly.moveSpeed = 4;
 		World.Load();
@@ -266,7 +266,7 @@ public class CreatureTests
 	public void SuperAttackHitsOtherSidesInReach()
 	{
 		World.New();
-		var player = World.Add("Player", typeof(Player), typeof(Endurance), typeof(MoveAbility), typeof(AttackAbility), typeof(SuperAttackAbility));
+		var player = World.Add("Player", typeof(Player), typeof(CharacterController), typeof(Endurance), typeof(MoveAbility), typeof(AttackAbility), typeof(SuperAttackAbility));
 		World.Sprint(player);
 		player.GetComponent<Player>().side = Animal.Side.Ally;
 		var super = player.GetComponent<SuperAttackAbility>();

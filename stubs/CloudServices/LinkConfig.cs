@@ -23,7 +23,8 @@ public class LinkConfig
         var path = Path.Combine(Application.streamingAssetsPath, "links.json");
         if (!File.Exists(path))
             return false;
-        Instance = new LinkConfig { Struct = JsonSerializer.Deserialize<Links>(File.ReadAllText(path), new JsonSerializerOptions { IncludeFields = true }) };
+        var links = JsonSerializer.Deserialize<Links>(File.ReadAllText(path), new JsonSerializerOptions { IncludeFields = true });
+        Instance = new LinkConfig { Struct = links };
         SocialVisibility.Set(Instance.Struct.showYoutube);
         return true;
     }

@@ -237,10 +237,12 @@ namespace UnityEngine
         /// Casts the sphere along the ray against the enabled, non-trigger capsule shapes on the
         /// mask's layers; the nearest hit's distance comes out.
         /// </summary>
-        public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
+        public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance, int layerMask,
+            QueryTriggerInteraction queryTriggerInteraction)
         {
             float nearest = float.PositiveInfinity;
-            foreach (var shape in EngineLoop.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<CapsuleShape>())
+            var shapes = EngineLoop.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<CapsuleShape>();
+            foreach (var shape in shapes)
             {
                 if (!shape.enabled || shape.isTrigger || (layerMask & (1 << shape.gameObject.layer)) == 0)
                     continue;

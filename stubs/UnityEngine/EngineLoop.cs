@@ -103,7 +103,7 @@ namespace UnityEngine
                 component.awoken = true;
                 Call(component, "Awake");
             }
-            if (component.gameObject.activeInHierarchy && !component.enabledCalled && !(component is Behaviour && !((Behaviour)component).enabled))
+            if (component.Running && !component.enabledCalled)
                 SetEnabled(component, true);
         }
 
@@ -160,8 +160,8 @@ namespace UnityEngine
         {
             for (; type != typeof(Object) && type != typeof(object); type = type.BaseType)
                 foreach (var field in type.GetFields(Members))
-                    if ((field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsDefined(typeof(NonSerializedAttribute), false) && !field.IsInitOnly
-                        && !typeof(Delegate).IsAssignableFrom(field.FieldType))
+                    if ((field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsInitOnly
+                        && !field.IsDefined(typeof(NonSerializedAttribute), false) && !typeof(Delegate).IsAssignableFrom(field.FieldType))
                         yield return field;
         }
 
