@@ -241,8 +241,7 @@ namespace UnityEngine
             QueryTriggerInteraction queryTriggerInteraction)
         {
             float nearest = float.PositiveInfinity;
-            var shapes = EngineLoop.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<CapsuleShape>();
-            foreach (var shape in shapes)
+            foreach (var shape in EngineLoop.ActiveComponents().OfType<CapsuleShape>())
             {
                 if (!shape.enabled || shape.isTrigger || (layerMask & (1 << shape.gameObject.layer)) == 0)
                     continue;

@@ -62,6 +62,12 @@ namespace UnityEngine
             Input.Reset();
         }
 
+        // The components of the objects that are active in the hierarchy: what the scene holds now.
+        internal static IEnumerable<Component> ActiveComponents()
+        {
+            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components);
+        }
+
         internal static void DestroyAll()
         {
             foreach (var root in objects.Where(o => o.transform.parent == null).ToList())

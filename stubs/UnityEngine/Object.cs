@@ -50,7 +50,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return EngineLoop.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            return EngineLoop.ActiveComponents().OfType<T>().FirstOrDefault();
         }
 
         // The copy is built inactive, its fields copied with references into the copied hierarchy
