@@ -20,9 +20,7 @@ public static class ArrayExtensions
             if (count < array.Length)
             {
                 T item = array.RandomItem();
-                // Default slots not yet filled are also compared, so a source item equal to
-                // default(T) cannot be picked.
-                while (result.Contains(item))
+                while (System.Array.IndexOf(result, item, 0, i) >= 0)
                 {
                     item= array.RandomItem();
                 }
@@ -45,7 +43,7 @@ public static class ArrayExtensions
                 T item = array.RandomItem();
                 if (!canRepeat)
                 {
-                    while (result.Contains(item))
+                    while (System.Array.IndexOf(result, item, 0, i) >= 0)
                     {
                         item = array.RandomItem();
                     }

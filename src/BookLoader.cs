@@ -5,8 +5,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows the loading panel until cross-promo data arrives. Then it lists character rows read from
-/// the sheet named by bookId.
+/// Shows the loading panel until both the cross-promo data and the book have arrived. It lists
+/// character rows read from the sheet named by bookId.
 /// </summary>
 public class BookLoader : MonoBehaviour
 {
@@ -46,8 +46,8 @@ public class BookLoader : MonoBehaviour
 	{
 		charText.text += ok ? "Загружены данные по Crosspromo и Youtube\n" : "Не загружены данные по Crosspromo и Youtube\n";
 		adsLoaded = true;
-		// This hides the panel without checking balanceLoaded.
-		loadingPanel.SetActive(false);
+		// The panel hides here only if the book has already arrived.
+		if (balanceLoaded) loadingPanel.SetActive(false);
 	}
 	private void OnLoad(string id, bool succsess)
 	{

@@ -17,8 +17,8 @@ public class BossAbility : PassiveAbility
 	public override void Act()
 	{
 		base.Act();
-		// Only an idle boss is sent home, so while aggressive it can chase past letGoRadius.
-		if (!this.agressiveAbility.activated)
+		// A chasing boss that strays past letGoRadius lets go and is sent home.
+		if (this.agressiveAbility.activated)
 		{
 			float num = Vector3.Distance(this.animal.animalTransform.position, this.startPos.position);
 			if (num > this.letGoRadius)

@@ -1,5 +1,6 @@
 /// <summary>
-/// Switches the animal to one move ability and off the others.
+/// Switches the animal to one move ability and off the others, with gravity for a ground move and
+/// none for flying.
 /// </summary>
 public class ChangeMoveTypeAbility : Ability
 {
@@ -9,5 +10,6 @@ public class ChangeMoveTypeAbility : Ability
             if (other != move)
                 other.AddDeactivator(other);
         move.RemoveDeactivator(move);
+        animal.useGravity = !(move is FlyAbility);
     }
 }

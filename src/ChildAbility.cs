@@ -47,11 +47,12 @@ public class ChildAbility : PassiveAbility
 	}
 
 	/// <summary>
-	/// Only the ally deactivator is removed, so the child stays non-peaceful afterwards.
+	/// Once deactivated, the child is peaceful and an ally again.
 	/// </summary>
 	protected override void OnDeactivate()
 	{
 		base.OnDeactivate();
+		this.peacefulAbility.RemoveDeactivator(this);
 		this.allyAbility.RemoveDeactivator(this);
 	}
 

@@ -35,6 +35,12 @@ public class RecordsCounter : MonoBehaviour
         // Seeded here so the first Update adds zero rather than the distance from the world
         // origin.
         prevPlayerPos = Player.Instance.transform.position;
+        // Counts each kill that the player's super attack reports.
+        var superAttack = Player.Instance.GetAbility<SuperAttackAbility>();
+        if (superAttack != null)
+        {
+            superAttack.Kill += animal => killedAnimals++;
+        }
     }
 
     private void Update()

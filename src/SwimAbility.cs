@@ -70,7 +70,7 @@ public class SwimAbility : BaseMoveAbility, IItemChecker
             if (ability != null && ability.initialized)
                 ability.AddDeactivator(this);
 
-        // Gravity returns in UncheckItem only when there is no ChangeMoveTypeAbility.
+        // Gravity returns in UncheckItem, through ChangeMoveType when the animal has one.
         animal.useGravity = false;
         foreach(var animator in animal.animators)
             animator.SetInteger("moveType", -1);
@@ -83,9 +83,7 @@ public class SwimAbility : BaseMoveAbility, IItemChecker
         // Eases toward the target speed at rate 4 per second.
         currentSwimSpeed = Mathf.Lerp(currentSwimSpeed, moveSpeed * moveDirection.z, Time.deltaTime *4);
 
-        // currentSwimSpeed already includes moveSpeed, so with moveSpeed 3 and full input this
-        // settles at 3 × 3 = 9.
-        Vector3 forwardMove = animal.animalTransform.forward.normalized * currentSwimSpeed * moveSpeed;
+        Vector3 forwardMove = animal.animalTransform.forward.normalized * currentSwimSpeed;
         Vector3 upDownMove = Vector3.up * moveDirection.y * moveSpeed;
 
         var totalMove = (forwardMove + upDownMove) * speedMultiplier;

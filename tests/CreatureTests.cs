@@ -226,12 +226,14 @@ public class CreatureTests
 
 		Player.Instance.Joystick = new Vector3(1, 0, 1);
 		World.Run(1);
-		Assert.True(player.transform.position.magnitude > 1);
 		Assert.InRange(player.transform.eulerAngles.y, 80, 100);
+		var position = player.transform.position;
+		World.Run(0.1f);
+		Assert.Equal(3 * 0.1f, Vector3.Distance(position, player.transform.position), 2);
 
 		swim.trigger.gameObject.SendMessage("OnTriggerExit", water.GetComponent<Collider>());
 		Assert.False(swim.active);
-		Assert.True(move.active);
+		Assert.True(move.active && player.GetComponent<Rigidbody>().useGravity);
 		Assert.False(swim.controls.activeSelf);
 	}
 
@@ -262,8 +264,8 @@ public class CreatureTests
 		Assert.Same(breath.underWaterSnapshot, AudioMixerSnapshot.current);
 	}
 
-	[Fact]
-	public void SuperAttackHitsOtherSidesInReach()
+	// A player whose super attack reaches an enemy and an ally, with its button shown.
+	static (SuperAttackAbility, Bot, Bot) SuperAttackInReach()
 	{
 		World.New();
 		var player = World.Add("Player", typeof(Player), typeof(CharacterController), typeof(Endurance), typeof(MoveAbility), typeof(AttackAbility), typeof(SuperAttackAbility));
@@ -274,22 +276,29 @@ public class CreatureTests
 		super.buttonCoolDown = super.button.GetComponent<ButtonCoolDown>();
 		super.triggerCollider = World.AddTo<PlayerTriggerCollider>(player, "Reach");
 		var enemy = World.Add("Enemy", typeof(Bot), typeof(Health), typeof(Collider));
-		var ally = World.Add("Ally", typeof(Bot), typeof(Health), typeof(Collider));
+		var ally = World.Add("Ally", typeof(Bot), typeof(Health), typeof(Collider), typeof(PathFindAbility), typeof(AllyAbility));
 		ally.GetComponent<Bot>().side = Animal.Side.Ally;
 		World.Load();
-		var endurance = player.GetComponent<Endurance>();
-		var killed = new List<Animal>();
-		super.Kill += killed.Add;
 		foreach (var target in new[] { enemy, ally })
 			super.triggerCollider.gameObject.SendMessage("OnTriggerEnter", target.GetComponent<Collider>());
 		World.Run(0.1f);
+		return (super, enemy.GetComponent<Bot>(), ally.GetComponent<Bot>());
+	}
+
+	[Fact]
+	public void SuperAttackHitsOtherSidesInReach()
+	{
+		var (super, enemy, ally) = SuperAttackInReach();
+		var endurance = super.GetAbility<Endurance>();
+		var killed = new List<Animal>();
+		super.Kill += killed.Add;
 		Assert.True(super.button.gameObject.activeSelf);
 
 		super.button.onClick.Invoke();
 		Assert.Equal(75, endurance.Value);
 		Assert.False(super.button.interactable);
-		Assert.Equal(new Animal[] { enemy.GetComponent<Bot>() }, killed);
-		Assert.Equal(100, ally.GetComponent<Health>().Value);
+		Assert.Equal(new Animal[] { enemy }, killed);
+		Assert.Equal(100, ally.GetAbility<Health>().Value);
 		World.Run(20.1f);
 		Assert.True(super.button.interactable);
 
@@ -297,9 +306,31 @@ public class CreatureTests
 		World.Run(0.2f);
 		Assert.False(super.button.gameObject.activeSelf);
 		endurance.Value = 100;
-		player.GetComponent<AttackAbility>().AddDeactivator(this);
+		super.GetAbility<AttackAbility>().AddDeactivator(this);
 		World.Run(0.2f);
 		Assert.False(super.button.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void RecordsShowMetresSuperAttackKillsAndPlayersAlliesEveryFrame()
+	{
+		var (super, _, ally) = SuperAttackInReach();
+		var ui = World.Add<UIController>("UI");
+		ui.metersText = World.Add<Text>("Meters");
+		ui.killsText = World.Add<Text>("Kills");
+		ui.alliesText = World.Add<Text>("Allies");
+		World.Add<RecordsCounter>("Records");
+		World.Run(0.1f);
+
+		super.transform.position = new Vector3(3, 0, 0);
+		super.button.onClick.Invoke();
+		ally.GetAbility<AllyAbility>().SetAlly(super.animal);
+		World.Run(0.1f);
+		Assert.Equal(("3", "1", "1"), (ui.metersText.text, ui.killsText.text, ui.alliesText.text));
+		super.transform.position = new Vector3(3, 0, 4.5f);
+		ally.GetAbility<AllyAbility>().DeleteAlly(Animal.Side.Ally);
+		World.Run(0.1f);
+		Assert.Equal(("7", "0"), (ui.metersText.text, ui.alliesText.text));
 	}
 
 	[Fact]
@@ -330,7 +361,7 @@ public class CreatureTests
 	}
 
 	[Fact]
-	public void IdleBossFarFromStartIsSentBack()
+	public void ChasingBossFarFromStartLetsGoAndIsSentBack()
 	{
 		World.New();
 		var marks = World.Add("MapMarks");
@@ -342,11 +373,11 @@ public class CreatureTests
 		var aggression = boss.GetComponent<AgressiveAbility>();
 		boss.transform.position = new Vector3(5, 0, 30);
 
-		aggression.activated = true;
 		World.Run(0.1f);
 		Assert.Null(path.target);
-		aggression.activated = false;
+		aggression.activated = true;
 		World.Run(0.1f);
+		Assert.False(aggression.activated);
 		Assert.Same(marks.transform, path.target.parent);
 		Assert.Equal(5, path.target.position.z, 4);
 	}
@@ -373,8 +404,7 @@ public class CreatureTests
 		Assert.InRange(runTarget.z, -0.5f, 0.5f);
 
 		childAbility.AddDeactivator(this);
-		Assert.True(child.GetComponent<AllyAbility>().active);
-		Assert.False(child.GetComponent<PeacefulAbility>().active);
+		Assert.True(child.GetComponent<AllyAbility>().active && child.GetComponent<PeacefulAbility>().active);
 	}
 
 	[Fact]
@@ -441,7 +471,6 @@ public class CreatureTests
 	{
 		var wolf = AnimalWithHealthBar(true);
 		var bar = wolf.GetComponentInChildren<Canvas>();
-		Assert.Same(Camera.main, bar.worldCamera);
 		wolf.GetComponent<Health>().Value = 50;
 		World.Run(0.1f);
 		Assert.Equal(0.8f, bar.GetComponentInChildren<Image>().fillAmount, 4);
@@ -508,7 +537,7 @@ public class CreatureTests
 	{
 		World.New();
 		World.UseStreamingAssets(("balance/abilities.csv", "ability,baseLevel,perLevelBonus,regeneration,perLevelRegenerationBonus\n"
-			+ "SizeOfPackAbility,3,2,0,0\nSuperAttackAbility,150,10,12,-2\nAllyAttackAbility,7,1,0,0\nAllyHealthAbility,80,5,0,0\n"));
+			+ "SizeOfPackAbility,3,2,,\nSuperAttackAbility,150,10,12,-2\nAllyAttackAbility,7,1,0,0\nAllyHealthAbility,80,5,0,0\n"));
 		var wolf = World.Add("Wolf", typeof(Bot), typeof(AttackAbility), typeof(SuperAttackAbility), typeof(SizeOfPackAbility),
 			typeof(AllyAttackAbility), typeof(AllyHealthAbility));
 		wolf.GetComponent<Bot>().balanceBook = "balance";

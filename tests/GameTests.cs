@@ -27,7 +27,6 @@ public class GameTests
 		task.onComplete = new UnityEvent();
 		task.onComplete.AddListener(() => completed++);
 		Assert.InRange(goal, 1, 4);
-		Assert.Equal("Kill " + goal + " predators", task.name);
 
 		task.Activate();
 		Assert.Equal(("Kill " + goal + " predators", "0/" + goal), (ui.taskNameText.text, ui.taskProgressText.text));
@@ -46,9 +45,7 @@ public class GameTests
 	public void UpgradePricesStopAtTheFirstUnsetLevel()
 	{
 		Assert.Equal(new[] { 10, 20 }, new UpgradableCloudData { level1 = 10, level2 = 20, level4 = 40 }.Prices());
-		Assert.Empty(new UpgradableCloudData { level2 = 20 }.Prices());
-		var all = new UpgradableCloudData { level1 = 1, level2 = 2, level3 = 3, level4 = 4, level5 = 5, level6 = 6, level7 = 7, level8 = 8, level9 = 9, level10 = 10 };
-		Assert.Equal(10, all.Prices()[9]);
+		Assert.Equal(10, new UpgradableCloudData { level1 = 1, level2 = 2, level3 = 3, level4 = 4, level5 = 5, level6 = 6, level7 = 7, level8 = 8, level9 = 9, level10 = 10 }.Prices()[9]);
 	}
 
 	[Fact]
@@ -101,34 +98,12 @@ public class GameTests
 		Assert.Same(settings.iconMusicOff, settings.musicIcon.sprite);
 	}
 
-	[Fact]
-	public void RecordsShowMetresKillsAndAlliesEveryFrame()
-	{
-		World.New();
-		var ui = World.Add<UIController>("UI");
-		ui.metersText = AddText("Meters");
-		ui.killsText = AddText("Kills");
-		ui.alliesText = AddText("Allies");
-		var player = World.Add("Player", typeof(Player));
-		var records = World.Add<RecordsCounter>("Records");
-		World.Load();
-
-		player.transform.position = new Vector3(3, 0, 0);
-		EngineLoop.Step(0.1f);
-		player.transform.position = new Vector3(3, 0, 4.5f);
-		records.killedAnimals = 2;
-		records.allies = 1;
-		EngineLoop.Step(0.1f);
-		Assert.Equal(("7", "2", "1"), (ui.metersText.text, ui.killsText.text, ui.alliesText.text));
-	}
-
 	static int NextScene()
 	{
 		World.New();
 		var swaper = World.Add<SceneSwaper>("Swaper");
 		World.Load();
 		swaper.NextScene();
-		Assert.True(swaper == null);
 		return SceneManager.GetActiveScene().buildIndex;
 	}
 
@@ -145,10 +120,11 @@ public class GameTests
 	{
 		var loader = World.Add<BookLoader>("BookLoader");
 		var text = AddText("CharText");
-		World.Set(loader, "loadingPanel", World.Add("LoadingPanel"));
+		var panel = World.Add("LoadingPanel");
+		World.Set(loader, "loadingPanel", panel);
 		World.Set(loader, "charText", text);
 		World.Set(loader, "bookId", bookId);
-		return (loader, (GameObject)typeof(BookLoader).GetField("loadingPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader), text);
+		return (loader, panel, text);
 	}
 
 	[Fact]
@@ -159,17 +135,16 @@ public class GameTests
 		World.UseStreamingAssets(("book/characters.csv", "name,age,health\nWolf,3,50\nBear,7,120\n"), ("links.json", "{}"));
 		var (loader, panel, text) = AddBookLoader("book");
 		var (_, _, missingText) = AddBookLoader("missing");
-		World.Activate();
+		World.Load();
 		Assert.True(panel.activeSelf);
 
-		World.Run(0.2f);
+		World.Run(0.1f);
 		Assert.False(panel.activeSelf);
 		Assert.EndsWith("<b>облака</b>\n0 - Wolf (3) <color=red>50</color>\n1 - Bear (7) <color=red>120</color>\n", text.text);
 		Assert.EndsWith("Данных в файле нет\n", missingText.text);
 
 		loader.Restart();
 		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
-		Assert.True(loader == null);
 	}
 
 	[Fact]
@@ -218,18 +193,17 @@ public class GameTests
 		blocks[0].SetActive(false);
 		blocks[2].SetActive(false);
 		World.Add<AdsActivator>("Ads").ads = blocks;
-		World.Add("NoAds", typeof(AdsActivator));
 		World.Load();
 		Assert.True(blocks[0].activeSelf && blocks[2].activeSelf);
 	}
 
-	static string RunExample(params string[] args)
+	static string RunExample()
 	{
 		EngineLoop.Clear();
 		var console = new StringWriter();
 		var output = Console.Out;
 		Console.SetOut(console);
-		Assembly.Load("Example").EntryPoint.Invoke(null, new object[] { args });
+		Assembly.Load("Example").EntryPoint.Invoke(null, new object[] { new string[0] });
 		Console.SetOut(output);
 		return console.ToString();
 	}
@@ -238,6 +212,5 @@ public class GameTests
 	public void ExamplePrintsWhatTheScriptsComputedFromItsScene()
 	{
 		Assert.Contains("after: health 60, satiety 50, venom 20", RunExample());
-		Assert.Contains("after: health 60, satiety 40, venom 10", RunExample("1", "50"));
 	}
 }

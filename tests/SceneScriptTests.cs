@@ -98,7 +98,7 @@ public class SceneScriptTests
 		foreach (var (name, length) in new[] { ("attack", 0.5f), ("eat", 1f) })
 			animation.AddClip(new AnimationClip { name = name, length = length }, name);
 		animation.clip = new AnimationClip { name = "idle" };
-		var hit = new CharacterAction.AnimationEvent { go = model, functionName = "Hit" };
+		var hit = new CharacterAction.AnimationEvent { functionName = "Hit" };
 		frog.GetComponent<AnimationsHelper>().actions = new[]
 		{
 			new CharacterAction { name = "attack", animationName = "attack", speed = 2, interrupt = true, events = new[] { hit } },
@@ -143,12 +143,9 @@ public class SceneScriptTests
 		Assert.Equal((0.4f, 0.2f), (swipe.DeltaX, swipe.DeltaY), (a, b) => Mathf.Max(a.Item1 - b.Item1, a.Item2 - b.Item2) < 1e-4f);
 		Assert.Equal(120, panel.transform.position.x, 4);
 		Input.SetMouseButton(0, false);
-		EngineLoop.Step(0.02f);
-		Assert.False(swipe.isOn);
-		Assert.Equal(0, swipe.DeltaX);
-
 		Input.mousePosition = new Vector3(-500, 0, 0);
 		EngineLoop.Step(0.02f);
+		Assert.Equal(0, swipe.DeltaX);
 		Assert.Equal(0, panel.transform.position.x);
 		Input.mousePosition = new Vector3(3000, 0, 0);
 		EngineLoop.Step(0.02f);
@@ -158,10 +155,14 @@ public class SceneScriptTests
 	[Fact]
 	public void ArrayHelpersPickItemsSearchAndListChildren()
 	{
-		var items = new[] { 1, 2, 3, 4 };
+		var items = new[] { 0, 1, 2, 3 };
 		Assert.Contains(items.RandomItem(), items);
-		Assert.Equal(3, items.RandomArray(3).Distinct().Count());
-		Assert.Equal(3, items.RandomArray(3, false).Distinct().Count());
+		foreach (var pick in new System.Func<int[]>[] { () => items.RandomArray(3), () => items.RandomArray(3, false) })
+		{
+			var picks = Enumerable.Range(0, 20).Select(i => pick()).ToList();
+			Assert.All(picks, picked => Assert.Equal(3, picked.Distinct().Count()));
+			Assert.Contains(0, picks.SelectMany(picked => picked));
+		}
 		Assert.All(items.RandomArray(6, false), item => Assert.Contains(item, items));
 		Assert.True(ArrayExtensions.Contains(new[] { null, "a" }, "a"));
 		Assert.False(ArrayExtensions.Contains(new string[] { null }, null));

@@ -39,13 +39,10 @@ static class World
 		return gameObject;
 	}
 
-	// Activates the scene: Awake and OnEnable run.
-	public static void Activate() { scene.SetActive(true); }
-
-	// Activates the scene and runs its first frame, in which the scripts start.
+	// Activates the scene (Awake and OnEnable run) and runs its first frame, in which the scripts start.
 	public static void Load()
 	{
-		Activate();
+		scene.SetActive(true);
 		EngineLoop.Step(0.1f);
 	}
 

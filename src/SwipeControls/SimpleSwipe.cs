@@ -6,7 +6,7 @@ namespace SwipeControls
 {
 	/// <summary>
 	/// Tracks mouse or touch drag and exposes DeltaX/DeltaY as per-frame movement multiplied by
-	/// frame time. It switches itself off on release.
+	/// frame time. A release ends the drag.
 	/// </summary>
 	public class SimpleSwipe : MonoBehaviour
 	{
@@ -49,9 +49,7 @@ namespace SwipeControls
 					mousePrevY = mouseCurrY;
 				}
 				if(Input.GetMouseButtonUp(0)){
-					// Release turns the component off. Nothing here turns it back on;
-					// SetIsOn(true) must be called before the next drag.
-					isOn = false;
+					b = false;
 					DeltaY = 0;
 					DeltaX = 0;
 				}

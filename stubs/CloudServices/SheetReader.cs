@@ -39,8 +39,9 @@ public static class SheetReader
         {
             var row = new T();
             var cells = line.Split(',');
+            // A blank cell leaves its field at the default.
             for (int i = 0; i < fields.Length && i < cells.Length; i++)
-                if (fields[i] != null)
+                if (fields[i] != null && cells[i].Trim().Length > 0)
                     fields[i].SetValue(row, Convert.ChangeType(cells[i].Trim(), fields[i].FieldType, CultureInfo.InvariantCulture));
             return row;
         }).ToArray();
