@@ -9,29 +9,11 @@ public static class ArrayExtensions
     }
     /// <summary>
     /// When count is below the array length the picks are distinct, retried until unused; otherwise
-    /// repeats are allowed. Duplicate or null entries in the source can make the retry loop spin
-    /// forever.
+    /// repeats are allowed. Duplicate entries in the source can make the retry loop spin forever.
     /// </summary>
     public static T[] RandomArray<T>(this T[] array, int count)
     {
-        T[] result = new T[count];
-        for (int i = 0; i < count; i++)
-        {
-            if (count < array.Length)
-            {
-                T item = array.RandomItem();
-                while (System.Array.IndexOf(result, item, 0, i) >= 0)
-                {
-                    item= array.RandomItem();
-                }
-                result[i] = item;
-            }
-            else
-            {
-                result[i] = array.RandomItem();
-            }
-        }
-        return result;
+        return array.RandomArray(count, false);
     }
     public static T[] RandomArray<T>(this T[] array, int count,bool canRepeat)
     {
