@@ -38,11 +38,11 @@ public static class SheetReader
         return lines.Skip(1).Select(line =>
         {
             var row = new T();
-            var cells = line.Split(',');
+            var cells = line.Split(',').Select(cell => cell.Trim()).ToArray();
             // A blank cell leaves its field at the default.
             for (int i = 0; i < fields.Length && i < cells.Length; i++)
-                if (fields[i] != null && cells[i].Trim().Length > 0)
-                    fields[i].SetValue(row, Convert.ChangeType(cells[i].Trim(), fields[i].FieldType, CultureInfo.InvariantCulture));
+                if (fields[i] != null && cells[i].Length > 0)
+                    fields[i].SetValue(row, Convert.ChangeType(cells[i], fields[i].FieldType, CultureInfo.InvariantCulture));
             return row;
         }).ToArray();
     }
