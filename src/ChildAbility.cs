@@ -28,10 +28,12 @@ public class ChildAbility : PassiveAbility
 			this.parentPathFindAbility = this.parentFemale.GetAbility<PathFindAbility>();
 			this.parentPathFindAbility.SetTarget(this, base.transform);
 		}
-		// The run target exists only with a home, and Act uses it under the same check.
+		// The run target exists only with a home, and Act uses it under the same check. It is made
+		// once and reused when the start is repeated.
 		if (this.home != null)
 		{
-			this.runTargetTransform = new GameObject("childRunTarget").transform;
+			if (this.runTargetTransform == null)
+				this.runTargetTransform = new GameObject("childRunTarget").transform;
 			this.runTargetTransform.position = this.home.transform.position;
 		}
 	}
@@ -57,7 +59,7 @@ public class ChildAbility : PassiveAbility
 	}
 
 	/// <summary>
-	/// Repeats the whole start sequence, including creating a new run target.
+	/// Repeats the whole start sequence, reusing the run target.
 	/// </summary>
 	public void ForceStart()
 	{

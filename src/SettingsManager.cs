@@ -39,13 +39,12 @@ public class SettingsManager : MonoBehaviour
 	{
 		SoundManager.globalSoundsVolume = !soundOff ? soundSlider.value : 0;
 		SoundManager.globalMusicVolume = !musicOff ? musicSlider.value : 0;
-		PlayerPrefs.SetFloat ("soundVolume", soundSlider.value);
-		PlayerPrefs.SetFloat ("musicVolume", musicSlider.value);
+		// A muted slider is held at 0, so its saved volume is kept for the unmute.
+		if (!soundOff) PlayerPrefs.SetFloat ("soundVolume", soundSlider.value);
+		if (!musicOff) PlayerPrefs.SetFloat ("musicVolume", musicSlider.value);
 
 		if (soundIcon) {
 			soundIcon.sprite = !soundOff ? iconSoundOn : iconSoundOff;
-			// Forcing the slider to 0 re-enters this method through the listener. That pass saves
-			// 0 as the stored volume.
 			if (soundOff) soundSlider.value = 0;
 		}
 		if (musicIcon) {
@@ -70,12 +69,14 @@ public class SettingsManager : MonoBehaviour
 	{
 		musicOff = !musicOff;
 		PlayerPrefs.SetInt ("musicOff", musicOff ? 1 : 0);
+		if (!musicOff) musicSlider.value = PlayerPrefs.GetFloat ("musicVolume", 1);
 		OnSoundValueChanged ();
 	}
 	public void ToggleSound()
 	{
 		soundOff = !soundOff;
 		PlayerPrefs.SetInt ("soundOff", soundOff ? 1 : 0);
+		if (!soundOff) soundSlider.value = PlayerPrefs.GetFloat ("soundVolume", 1);
 		OnSoundValueChanged ();
 	}
 }

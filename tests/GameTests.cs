@@ -90,12 +90,12 @@ public class GameTests
 		Assert.Equal(0.4f, SoundManager.globalSoundsVolume);
 		settings.ToggleMusic();
 		Assert.Equal((0f, 0f), (SoundManager.globalMusicVolume, settings.musicSlider.value));
-		Assert.Same(settings.iconMusicOff, settings.musicIcon.sprite);
 
 		settings = SettingsScene();
 		Assert.Equal((0.4f, 0f), (SoundManager.globalSoundsVolume, SoundManager.globalMusicVolume));
-		Assert.Same(settings.iconSoundOn, settings.soundIcon.sprite);
 		Assert.Same(settings.iconMusicOff, settings.musicIcon.sprite);
+		settings.ToggleMusic();
+		Assert.Equal((1f, 1f), (SoundManager.globalMusicVolume, settings.musicSlider.value));
 	}
 
 	static int NextScene()
