@@ -20,8 +20,8 @@ public class BossAbility : PassiveAbility
 		// A chasing boss that strays past letGoRadius lets go and is sent home.
 		if (this.agressiveAbility.activated)
 		{
-			float num = Vector3.Distance(this.animal.animalTransform.position, this.startPos.position);
-			if (num > this.letGoRadius)
+			float distance = Vector3.Distance(this.animal.animalTransform.position, this.startPos.position);
+			if (distance > this.letGoRadius)
 			{
 				this.pathFindAbility.SetTarget(this.agressiveAbility, this.startPos);
 				this.agressiveAbility.activated = false;

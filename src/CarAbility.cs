@@ -24,9 +24,9 @@ public class CarAbility : PassiveAbility
 
 	public override void AnimalOnCollisionEnter(Collision col)
 	{
-		Animal component = col.gameObject.GetComponent<Animal>();
+		Animal other = col.gameObject.GetComponent<Animal>();
 		// Only creatures of another side cause a crash.
-		if (component != null && component.side != this.animal.side)
+		if (other != null && other.side != this.animal.side)
 		{
 			// Unregistering and deactivating first keeps the crash from running twice.
 			this.animal.collisionCheckers.Remove(this);
@@ -37,18 +37,18 @@ public class CarAbility : PassiveAbility
 			{
 				this.animal.cc.enabled = false;
 			}
-			Health ability = component.GetAbility<Health>();
-			if (ability != null)
+			Health otherHealth = other.GetAbility<Health>();
+			if (otherHealth != null)
 			{
-				ability.ApplyDamage(this, "hit by car", 50f, false, true);
+				otherHealth.ApplyDamage(this, "hit by car", 50f, false, true);
 			}
 			// The wreck stays in the scene for 120 seconds before removal.
 			UnityEngine.Object.Destroy(base.gameObject, 120f);
-			Health ability2 = this.animal.GetAbility<Health>();
-			if (ability2 != null)
+			Health health = this.animal.GetAbility<Health>();
+			if (health != null)
 			{
 				// Infinite damage makes sure the car dies whatever its health.
-				ability2.ApplyDamage(this, "broke", float.PositiveInfinity, true, true);
+				health.ApplyDamage(this, "broke", float.PositiveInfinity, true, true);
 			}
 		}
 	}

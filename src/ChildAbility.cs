@@ -73,9 +73,9 @@ public class ChildAbility : PassiveAbility
 		{
 			// Each offset lies in [-eatFoodRadius, eatFoodRadius], so with 0.5 it is within half a
 			// unit of home. A new point is picked on every Act.
-			float num = UnityEngine.Random.Range(-1f, 1f) * this.eatFoodRadius;
-			float num2 = UnityEngine.Random.Range(-1f, 1f) * this.eatFoodRadius;
-			this.runTargetTransform.position = this.home.transform.position + new Vector3(num, 0f, num2);
+			float offsetX = UnityEngine.Random.Range(-1f, 1f) * this.eatFoodRadius;
+			float offsetZ = UnityEngine.Random.Range(-1f, 1f) * this.eatFoodRadius;
+			this.runTargetTransform.position = this.home.transform.position + new Vector3(offsetX, 0f, offsetZ);
 			this.pathFindAbility.SetTarget(this, this.runTargetTransform);
 		}
 	}
