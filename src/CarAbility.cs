@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class CarAbility : PassiveAbility
@@ -18,7 +17,7 @@ public class CarAbility : PassiveAbility
 		// car wandering.
 		if (this.pathFind.target == null || this.pathFind.TargetReached)
 		{
-			this.pathFind.SetTarget(this, GamePrefabs.Instance.carPoints.RandomItem<Transform>());
+			this.pathFind.SetTarget(this, GamePrefabs.Instance.carPoints.RandomItem());
 		}
 	}
 
@@ -43,7 +42,7 @@ public class CarAbility : PassiveAbility
 				otherHealth.ApplyDamage(this, "hit by car", 50f, false, true);
 			}
 			// The wreck stays in the scene for 120 seconds before removal.
-			UnityEngine.Object.Destroy(base.gameObject, 120f);
+			Destroy(base.gameObject, 120f);
 			Health health = this.animal.GetAbility<Health>();
 			if (health != null)
 			{

@@ -1,4 +1,3 @@
-using System;
 using SwipeControls;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,7 +11,7 @@ public class HealthBarAbility : PassiveAbility
 		if (GameManager.Instance.IsAngryAnimal)
 		{
 			this.health = base.GetAbility<Health>();
-			this.healthBarCanvas = UnityEngine.Object.Instantiate<Canvas>(GamePrefabs.Instance.canvasHealthBar, base.transform.position, base.transform.rotation, base.transform);
+			this.healthBarCanvas = Instantiate(GamePrefabs.Instance.canvasHealthBar, base.transform.position, base.transform.rotation, base.transform);
 			this.healthBarCanvas.worldCamera = Camera.main;
 			// Expects the fill Image under the first child of the canvas's first child.
 			this.barFill = this.healthBarCanvas.transform.GetChild(0).GetChild(0).GetComponentInChildren<Image>();

@@ -1,5 +1,3 @@
-using System;
-
 public class NeutralAbility : Ability
 {
 	public override void AbilityStart()
@@ -10,7 +8,7 @@ public class NeutralAbility : Ability
 		this.agressiveAbility = base.GetAbility<AgressiveAbility>();
 		// The creature starts with its aggression switched off.
 		this.agressiveAbility.AddDeactivator(this);
-		this.health.Damaged += new Action<UnityEngine.Object, Health, string>(this.Rage);
+		this.health.Damaged += this.Rage;
 	}
 
 	/// <summary>
