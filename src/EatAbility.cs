@@ -79,11 +79,7 @@ public class EatAbility : ActiveAbility, IItemChecker
 					if (health != null)
 						health.Value += eaten * currentFood.healthRestore;
 					if (satiety != null)
-                    {
-                        var restore = eaten * currentFood.satietyRestore;
-                        satiety.Value += restore;
-                    }
-						
+						satiety.Value += eaten * currentFood.satietyRestore;
 					if (venom != null)
 						venom.Value += eaten * currentFood.healthRestore;
 				}

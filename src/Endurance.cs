@@ -10,7 +10,6 @@ public class Endurance : StatAbility
 
     public override void AbilityStart()
     {
-        var changeMovetypes = GetAbilities<ChangeMoveTypeAbility>();
         // moves[0] alone decides whether the animal counts as moving, so this list must not be
         // empty.
         moves = animal.GetAbilities<BaseMoveAbility>();

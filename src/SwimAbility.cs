@@ -199,12 +199,11 @@ public class SwimAbility : BaseMoveAbility, IItemChecker
     {
         if (pathFindAbility.active)
         {
-            var newMove = pathFindAbility.moveDirection;
-            moveDirection = newMove;
+            moveDirection = pathFindAbility.moveDirection;
         }
 
         // Bot movement requires the animal to be a Bot.
-        var bot = (animal as Bot);
+        var bot = animal as Bot;
 
         if(bot.mustLookOnTarget && pathFindAbility.TargetReached)
         {
