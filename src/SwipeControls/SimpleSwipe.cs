@@ -19,8 +19,8 @@ namespace SwipeControls
 		private float mousePrevX;
 		private float mouseCurrY;
 		private float mousePrevY;
-		private bool b;
-		private float dt;
+		private bool isTracking;
+		private float trackingTimeLeft;
 	
 		public void SetIsOn(bool b){
 			isOn = b;
@@ -39,8 +39,8 @@ namespace SwipeControls
 				if(Input.GetMouseButtonDown(0)){
 					// Tracking window of 1000 seconds. After it runs out, deltas stop being
 					// recomputed.
-					dt = 1000;
-					b = true;
+					trackingTimeLeft = 1000;
+					isTracking = true;
 					DeltaY = 0;
 					mouseCurrX = (Input.mousePosition).x;
 					// Prev equals curr, so the first frame after a press yields zero delta.
@@ -49,20 +49,20 @@ namespace SwipeControls
 					mousePrevY = mouseCurrY;
 				}
 				if(Input.GetMouseButtonUp(0)){
-					b = false;
+					isTracking = false;
 					DeltaY = 0;
 					DeltaX = 0;
 				}
-				if(dt<0){
-					dt = 0;
-					b = false;
+				if(trackingTimeLeft<0){
+					trackingTimeLeft = 0;
+					isTracking = false;
 				}else{
 					if(isUnscaledDeltaTime){
-						dt -= Time.unscaledDeltaTime;
+						trackingTimeLeft -= Time.unscaledDeltaTime;
 					}else{
-						dt -= Time.deltaTime;
+						trackingTimeLeft -= Time.deltaTime;
 					}
-					if(b){
+					if(isTracking){
 						mousePrevX = mouseCurrX;
 						mouseCurrX=(Input.mousePosition).x;
 						DeltaX = mouseCurrX-mousePrevX;
