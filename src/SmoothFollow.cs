@@ -54,10 +54,10 @@ public class SmoothFollow : MonoBehaviour
 
             float t;
             // wallClipStartPos must be assigned whenever damping is on, even with wall clip off.
-            var bounds = transform.position - wallClipStartPos.position;
+            var fromStart = transform.position - wallClipStartPos.position;
             // Fraction of the start-to-target span covered; halfway gives a rotation halfway
             // between the two.
-            t = bounds.magnitude / (wallClipStartPos.position - target.position).magnitude;
+            t = fromStart.magnitude / (wallClipStartPos.position - target.position).magnitude;
 
             var wantedRotation = Quaternion.Lerp(wallClipStartPos.rotation, target.rotation, t);
 
