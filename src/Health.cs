@@ -84,11 +84,11 @@ public class Health : StatAbility
         return false;
     }
 
-    void Die(string source)
+    void Die(string message)
     {
         // Listeners run before abilities are deactivated and physics is changed.
         if (Death != null)
-            Death(this, source);
+            Death(this, message);
 
         if (deathSound != null)
             SoundManager.PlaySound(deathSound, 1, false, animal.animalTransform);
